@@ -174,7 +174,7 @@ public class SubMenuListener : MonoBehaviour
 		void ShowAds ()
 		{
 				if (Application.platform == RuntimePlatform.Android) {
-						GameObject.FindGameObjectWithTag ("AdsManager").gameObject.SendMessage ("ShowInstertitials");
+						GameObject.FindGameObjectWithTag ("AdsManager").gameObject.SendMessage ("ShowInterstitial");
 				}
 		}
 
