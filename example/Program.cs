@@ -18,10 +18,11 @@ public static class Program
         Say("Play", $"main menu {Shown("MainMenu")}, level selection {Shown("LevelSelection(Clone)")}, {Levels()}");
         Click("2");
         Click("1");
-        Say("Level buttons 2 then 1", Levels());
+        Say("Level 2 (locked), then level 1", Levels());
         Click("NextButton");
+        EngineHost.Frame();
         var car = GameObject.FindGameObjectWithTag("Player");
-        Say("Next", $"scene to load {Constants.scenetoload}, game scene loaded {Shown("GameManager")}, car at {car.transform.position}, cop at {GameObject.Find("Cop").transform.position}, HUD {Shown("HudMenu")}, tasks {Constants.totalMissions}");
+        Say("Next", $"scene to load {Constants.scenetoload}, game scene {Shown("GameManager")}, car at {car.transform.position}, cop at {GameObject.Find("Cop").transform.position}, HUD {Shown("HudMenu")}, tasks {Constants.totalMissions}");
 
         EngineHost.Run(1.1f);
         Say("Briefing", $"\"{GameObject.FindGameObjectWithTag("DescriptionLabel").GetComponent<UILabel>().text}\"");
