@@ -99,7 +99,7 @@ public class MenuTests : SceneTest
         EngineHost.AddPrefab("Menu/SettingMenu", () => SettingMenu("SettingMenu"));
         EngineHost.AddPrefab("Menu/SettingMenuGamePlay", () => SettingMenu("SettingMenuGamePlay"));
         PlayerPrefs.SetInt("SoundStatus", 1);
-        PlayerPrefs.SetInt("SteeringType", 1);
+        PlayerPrefs.SetInt("SteeringType", 2);
         Object.Instantiate(Resources.Load("Menu/SettingMenu"));
         EngineHost.Frame();
         var icon = Find("Icon").GetComponent<UISprite>();
@@ -111,10 +111,10 @@ public class MenuTests : SceneTest
         Assert.Equal((1, true, "soundoff"), (PlayerPrefs.GetInt("SoundStatus"), AudioListener.pause, Find("SoundButton").GetComponent<UIImageButton>().pressedSprite));
 
         var highlighter = GameObject.FindGameObjectWithTag("SettingHighLighter").transform;
-        Assert.Equal(Find("UseArrow").transform.position, highlighter.position);
-        Click("UseSteering");
-        Assert.Equal(2, PlayerPrefs.GetInt("SteeringType"));
         Assert.Equal(Find("UseSteering").transform.position, highlighter.position);
+        Click("UseArrow");
+        Assert.Equal(1, PlayerPrefs.GetInt("SteeringType"));
+        Assert.Equal(Find("UseArrow").transform.position, highlighter.position);
         Click("SettingBackButton");
         EngineHost.Frame();
         Assert.Null(Find("SettingMenu(Clone)"));
@@ -123,9 +123,9 @@ public class MenuTests : SceneTest
         Object.Instantiate(Resources.Load("Menu/SettingMenuGamePlay"));
         EngineHost.Frame();
         Assert.Equal(0f, Time.timeScale);
-        Click("UseArrow");
+        Click("UseSteering");
         EngineHost.Frame();
-        Assert.Equal(1, PlayerPrefs.GetInt("SteeringType"));
+        Assert.Equal(2, PlayerPrefs.GetInt("SteeringType"));
         Assert.Equal(1f, Time.timeScale);
         Assert.Null(Find("SettingMenuGamePlay(Clone)"));
     }

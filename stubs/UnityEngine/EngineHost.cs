@@ -63,7 +63,7 @@ namespace UnityEngine
         }
 
         /// <summary>Builds the objects of a scene, then wakes them as a scene load does.</summary>
-        public static void Build(Action build)
+        internal static void Build(Action build)
         {
             loading = true;
             try { build(); }
