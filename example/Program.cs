@@ -46,7 +46,7 @@ public static class Program
         // The vehicle physics would drive the car into the lot and slow it down: the host does it here.
         var lot = GameObject.Find("ParkingLot");
         car.transform.position = lot.transform.position;
-        car.rigidbody.velocity = new Vector3(0, 0, 1.5f);
+        car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 1.5f);
         car.SendMessage("OnTriggerStay", lot.GetComponent<Collider>());
         EngineHost.Frame();
         Say("Parked", $"car at {car.transform.position}, level complete {Constants.isMissionComplete}, tasks left {Constants.totalMissions}, lot pointer {Shown("LotPointer")}, winning sound {Sounds().WinningAudio.isPlaying}, HUD {Shown("HudMenu")}");

@@ -57,7 +57,7 @@ public class LevelTests : SceneTest
         Assert.Equal(2, Constants.gameOverReason);
         Assert.Equal("00:00:00", label.text);
         Assert.Equal(0f, bar.fillAmount);
-        Assert.True(car.rigidbody.isKinematic);
+        Assert.True(car.GetComponent<Rigidbody>().isKinematic);
         EngineHost.Run(1.6f);
         Assert.Null(Find("LevelFailedMenu(Clone)"));
         EngineHost.Run(0.5f);
@@ -69,14 +69,14 @@ public class LevelTests : SceneTest
     {
         var car = Drive(1);
         var lot = Find("ParkingLot").GetComponent<Collider>();
-        car.rigidbody.velocity = new Vector3(0, 0, 3);
+        car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 3);
         car.SendMessage("OnTriggerStay", lot);
         Assert.False(Constants.isMissionComplete);
 
-        car.rigidbody.velocity = new Vector3(0, 0, 1.5f);
+        car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 1.5f);
         car.SendMessage("OnTriggerStay", lot);
         Assert.True(Constants.isMissionComplete);
-        Assert.True(car.rigidbody.isKinematic);
+        Assert.True(car.GetComponent<Rigidbody>().isKinematic);
         Assert.True(Sounds().WinningAudio.isPlaying);
         EngineHost.Run(1.9f);
         Assert.Null(Find("HudMenu"));
@@ -103,14 +103,14 @@ public class LevelTests : SceneTest
 
         car.SendMessage("OnTriggerStay", Find("ParkingLot").GetComponent<Collider>());
         Assert.False(Constants.isMissionComplete);
-        Assert.True(car.rigidbody.isKinematic);
+        Assert.True(car.GetComponent<Rigidbody>().isKinematic);
         Assert.NotNull(Find("TaskClearDescription(Clone)"));
         Assert.Null(Find("LotPointer"));
         Assert.NotNull(Find("Lot2Pointer"));
         EngineHost.Run(3.9f);
-        Assert.True(car.rigidbody.isKinematic);
+        Assert.True(car.GetComponent<Rigidbody>().isKinematic);
         EngineHost.Run(0.2f);
-        Assert.False(car.rigidbody.isKinematic);
+        Assert.False(car.GetComponent<Rigidbody>().isKinematic);
         Assert.Null(Find("TaskClearDescription(Clone)"));
 
         car.SendMessage("OnTriggerStay", second);

@@ -162,9 +162,9 @@ public class PlayTests : SceneTest
         EngineHost.Frame();
         Assert.True(Constants.isGameOver);
         Assert.True(bus.BusFire.activeSelf);
-        Assert.True(bus.rigidbody.velocity.z > 0);
+        Assert.True(bus.GetComponent<Rigidbody>().velocity.z > 0);
         Assert.True(Sounds().BombBlastAudio.isPlaying);
-        Assert.True(car.rigidbody.isKinematic);
+        Assert.True(car.GetComponent<Rigidbody>().isKinematic);
         Assert.Null(Find("Bomb"));
         Assert.NotNull(Find("ExplosionMobile(Clone)"));
 
@@ -191,10 +191,10 @@ public class PlayTests : SceneTest
         EngineHost.Frame();
         var hit = new Collision(car);
 
-        car.rigidbody.velocity = new Vector3(0, 0, 5);
+        car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 5);
         enemy.gameObject.SendMessage("OnCollisionEnter", hit);
         Assert.Equal(1f, health.value);
-        car.rigidbody.velocity = new Vector3(0, 0, 20);
+        car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 20);
         enemy.gameObject.SendMessage("OnCollisionEnter", hit);
         Assert.Equal(0.5f, health.value);
         Assert.True(ai.enabled);

@@ -31,7 +31,7 @@ public class EnemyHealthManager : MonoBehaviour
 		{
 			// Damage applies only when the player car is moving faster than this enemy at the
 			// moment of contact.
-			if(this.rigidbody.velocity.magnitude < collision.gameObject.rigidbody.velocity.magnitude)
+			if(this.GetComponent<Rigidbody>().velocity.magnitude < collision.gameObject.GetComponent<Rigidbody>().velocity.magnitude)
 			{
 				transform.GetComponentInChildren<Slider>().value -= destructionFactor;
 			}

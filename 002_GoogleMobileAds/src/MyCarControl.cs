@@ -35,7 +35,7 @@ public class MyCarControl : MonoBehaviour
         {
             // Parking only counts below 2 units per second while the car is inside a ParkingLot
             // trigger.
-            if (rigidbody.velocity.magnitude< 2.0f)
+            if (GetComponent<Rigidbody>().velocity.magnitude< 2.0f)
             {
                 GameObject.Find("HudMenu").gameObject.SendMessage("DeleteMapPointer",collider.transform);
                 MissionComplete();
@@ -45,8 +45,8 @@ public class MyCarControl : MonoBehaviour
         // 50. OnTriggerExit puts back 9000 and 0.
         if (collider.transform.parent.gameObject.tag == "Target" && !Constants.isMissionComplete && !collider.gameObject.name.Contains("ParkingLot"))
         {
-             collider.transform.parent.rigidbody.mass = 500.0f;
-             collider.transform.parent.rigidbody.drag = 50.0f;
+             collider.transform.parent.GetComponent<Rigidbody>().mass = 500.0f;
+             collider.transform.parent.GetComponent<Rigidbody>().drag = 50.0f;
         }
     }
     
@@ -54,8 +54,8 @@ public class MyCarControl : MonoBehaviour
     {
         if (collider.transform.parent.gameObject.tag == "Target" && !Constants.isMissionComplete)
         {
-             collider.transform.parent.rigidbody.mass = 9000.0f;
-             collider.transform.parent.rigidbody.drag = 0.0f;
+             collider.transform.parent.GetComponent<Rigidbody>().mass = 9000.0f;
+             collider.transform.parent.GetComponent<Rigidbody>().drag = 0.0f;
         }
     }
     
@@ -76,11 +76,11 @@ public class MyCarControl : MonoBehaviour
         GameObject.FindGameObjectWithTag("COM").transform.localEulerAngles = new Vector3(0,40,0);
         // The car is frozen here. On a non-final task, StartPlayerAgain undoes this and the COM
         // rotation after the 4-second notice.
-        rigidbody.isKinematic = true;
+        GetComponent<Rigidbody>().isKinematic = true;
         // Checking isMissionComplete keeps a repeat trigger from running the win path twice.
         if (Constants.totalMissions == 0 && !Constants.isMissionComplete)
         {
-            rigidbody.isKinematic = true;
+            GetComponent<Rigidbody>().isKinematic = true;
             Constants.isMissionComplete=true;
             GameObject.FindGameObjectWithTag("SoundManager").gameObject.SendMessage("PlayWinningAudio");
             Invoke("LoadMissionCompleteGUI", 2.0f);
@@ -98,7 +98,7 @@ public class MyCarControl : MonoBehaviour
     private void StartPlayerAgain()
     {
         GameObject.FindGameObjectWithTag("COM").transform.localEulerAngles = new Vector3(0,0,0);
-        rigidbody.isKinematic = false;
+        GetComponent<Rigidbody>().isKinematic = false;
     }
     
     private void LoadMissionCompleteGUI()
@@ -108,7 +108,7 @@ public class MyCarControl : MonoBehaviour
     
     private void GameOver()
     {
-        rigidbody.isKinematic=true;
+        GetComponent<Rigidbody>().isKinematic=true;
         Constants.isGameOver = true;
         Invoke("LoadGameOverGUI", 2.0f);
         GameObject.FindGameObjectWithTag("GameManager").SendMessage("HideEveryThing");

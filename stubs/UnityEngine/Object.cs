@@ -61,7 +61,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public Rigidbody rigidbody => gameObject.rigidbody;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         internal override bool destroyed => gameObject.destroyed;
 
