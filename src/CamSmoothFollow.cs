@@ -62,7 +62,7 @@ public class CamSmoothFollow : MonoBehaviour
 
 
         // Only y is replaced, with the damped height.
-        transform.position = new Vector3(transform.position.x, currentHeight = currentHeight, transform.position.z);
+        transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
 
         if (target.GetComponent<Rigidbody>())
             transform.LookAt(target.GetComponent<Rigidbody>().worldCenterOfMass + Vector3.up * height * targetHeightRatio);
@@ -118,35 +118,31 @@ public class CamSmoothFollow : MonoBehaviour
 
     public virtual void ActivateMissionCamera()
     {
-        var angle = 190;
         // This yaws and shifts the target itself, not the camera.
         var angles = target.localEulerAngles;
-        angles.y = angle;
+        angles.y = 190;
         target.localEulerAngles = angles;
         distance = 2.5f;
         height = 1.2f;
         targetHeightRatio = 1;
 
-        var cop = -0.48f;
         var position = target.localPosition;
-        position.x = cop;
+        position.x = -0.48f;
         target.localPosition = position;
     }
 
 
     public virtual void ActivateGamePlayCamera()
     {
-        var angle = 0;
         var angles = target.localEulerAngles;
-        angles.y = angle;
+        angles.y = 0;
         target.localEulerAngles = angles;
         distance = 3.0f;
         height = 2f;
         targetHeightRatio = 0.6f;
 
-        var cop = 0;
         var position = target.localPosition;
-        position.x = cop;
+        position.x = 0;
         target.localPosition = position;
     }
 
