@@ -39,9 +39,8 @@ public class BombBlastMission : MonoBehaviour {
 			
 			Instantiate(objClone);
 			
-			GameObject bus = gameObject;
 			// The push comes from the bomb's position, with a radius of 20.
-			bus.GetComponent<Rigidbody>().AddExplosionForce(500000, objClone.transform.position, 20);
+			GetComponent<Rigidbody>().AddExplosionForce(500000, objClone.transform.position, 20);
 			
 			Destroy(hitObject.gameObject);
 			

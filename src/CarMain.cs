@@ -17,7 +17,7 @@ public class CarMain : MonoBehaviour
     public virtual void Start()
     {
 		// With no object tagged Player, FindGameObjectWithTag returns null and this line throws.
-		Car = ((CarControl)(GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(CarControl))));
+		Car = GameObject.FindGameObjectWithTag("Player").GetComponent<CarControl>();
 		SelectCar(Car);
 	}
 

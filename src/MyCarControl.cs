@@ -88,8 +88,7 @@ public class MyCarControl : MonoBehaviour
         }
         else
         {
-            GameObject MissionClear;
-            MissionClear = Instantiate(Resources.Load("Menu/TaskClearDescription")) as GameObject;
+            GameObject MissionClear = Instantiate(Resources.Load("Menu/TaskClearDescription")) as GameObject;
             Destroy(MissionClear ,4.0f);
             Invoke("StartPlayerAgain", 4.0f);
         }

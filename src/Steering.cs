@@ -178,7 +178,7 @@ public class Steering : MonoBehaviour
 				// near the centre.
 				if (wheelBeingHeld) {
 						// calculate the direction the mouse is from the center of the wheel
-						Vector2 wheelDir = (Vector2)Input.mousePosition;
+						Vector2 wheelDir = Input.mousePosition;
 	
 						// get the angle the mouse is pointed at / the rotation the wheel should be at
 						float temp = Vector2.Angle (Vector2.up, wheelDir - wheelCenter);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Handles NGUI button clicks on the pause, level complete, game over and rate-us menus,
@@ -70,8 +69,7 @@ public class SubMenuListener : MonoBehaviour
 
 				}
 		}
- 
-		static Dictionary<string,int> bk ;
+
 		void Like ()
 		{
 				Application.OpenURL ("market://details?id="+"com.example.game");

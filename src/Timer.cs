@@ -42,8 +42,7 @@ public class Timer : MonoBehaviour
 						// once.
 						if (GameStartTime < 1) {
 								GameObject.FindGameObjectWithTag ("Player").gameObject.SendMessage ("GameOver");
-								string textString = string.Format ("{0:00}:{1:00}:{2:00}", 0, 0, 0);
-								timerLabel.GetComponent<UILabel> ().text = textString;
+								timerLabel.GetComponent<UILabel> ().text = string.Format ("{0:00}:{1:00}:{2:00}", 0, 0, 0);
 								timerBar.fillAmount = 0;
 								Constants.gameOverReason = 2;
 								isTimeUp = true;

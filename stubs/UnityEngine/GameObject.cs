@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's GameObject (UnityEngine): components, activity, tags, lookups
 // over the active objects of the scene, and SendMessage by method name.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -41,8 +40,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
-
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
         /// <summary>The first such component on this object or its children, depth first, active ones only.</summary>
         public T GetComponentInChildren<T>() where T : Component
