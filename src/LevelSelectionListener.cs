@@ -45,7 +45,7 @@ public class LevelSelectionListener : MonoBehaviour
     private void SelectLevel(string buttonName)
     {
         // Names other than "1" to "20" match nothing and change no selection.
-        for (int level = 1; level <= 20; level++)
+        for (int level = 1; level <= Constants.totalLevels; level++)
         {
             if (buttonName == level.ToString())
             {
