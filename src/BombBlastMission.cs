@@ -34,13 +34,13 @@ public class BombBlastMission : MonoBehaviour {
 		// The game-over guard means only the first bomb blows up the bus.
 		if (hitObject.gameObject.tag == "Bomb" && !Constants.isGameOver) {
 			// Show Explosion
-			GameObject objClone = (GameObject)Resources.Load("Prefabs/ExplosionMobile");
-			objClone.transform.position = hitObject.transform.position;
+			GameObject explosion = (GameObject)Resources.Load("Prefabs/ExplosionMobile");
+			explosion.transform.position = hitObject.transform.position;
 			
-			Instantiate(objClone);
+			Instantiate(explosion);
 			
 			// The push comes from the bomb's position, with a radius of 20.
-			GetComponent<Rigidbody>().AddExplosionForce(500000, objClone.transform.position, 20);
+			GetComponent<Rigidbody>().AddExplosionForce(500000, explosion.transform.position, 20);
 			
 			Destroy(hitObject.gameObject);
 			

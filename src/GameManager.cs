@@ -36,7 +36,7 @@ public class GameManager : MonoBehaviour {
 		playerCharacter = GameObject.FindGameObjectWithTag("Cop").transform;
 
 		// This needs playerCar and playerCharacter to have been found above.
-		SetTractorPosition();
+		SetPlayerPosition();
 		InitializeLevel();
 		InitializePopUp();
 		CheckForControlSetting();
@@ -62,7 +62,7 @@ public class GameManager : MonoBehaviour {
 		Instantiate(Resources.Load("Levels/Level0"+PlayerPrefs.GetInt("CurrentLevel",0)));
 	}
 
-	void SetTractorPosition()
+	void SetPlayerPosition()
 	{
 		// Levels 12 and 14 share the same placement. Any value outside 1 to 20, including the
 		// default 0, leaves both where the scene placed them.

@@ -10,7 +10,7 @@ public class Steering : MonoBehaviour
 		private bool wheelBeingHeld;
 		private Rect wheelPosition;
 		private Vector2 wheelCenter;
-		private float wheelTempAngle;
+		private float lastPointerAngle;
 		/// <summary>
 		/// Limit in degrees either way, so the wheel can turn more than one full revolution before
 		/// it clamps.
@@ -98,7 +98,7 @@ public class Steering : MonoBehaviour
 						}
 
 						// get the angle the touch is pointed at / the rotation the wheel should be at
-						float temp = Vector2.Angle (Vector2.up, wheelDir - wheelCenter);
+						float pointerAngle = Vector2.Angle (Vector2.up, wheelDir - wheelCenter);
 
 
 
@@ -109,9 +109,9 @@ public class Steering : MonoBehaviour
 								// applied, which lets the wheel pass 180 and wind up to
 								// maximumAngle.
 								if (wheelDir.x > wheelCenter.x) {
-										wheelAngle -= (temp - wheelTempAngle);
+										wheelAngle -= (pointerAngle - lastPointerAngle);
 								} else {
-										wheelAngle += (temp - wheelTempAngle);
+										wheelAngle += (pointerAngle - lastPointerAngle);
 								}
 						}
 	
@@ -123,8 +123,8 @@ public class Steering : MonoBehaviour
 						}
 
 
-						// update the temp angle
-						wheelTempAngle = temp;
+						// update the last pointer angle
+						lastPointerAngle = pointerAngle;
 				} else {
 						// Only a touch that begins inside the wheel rect takes hold; a finger
 						// sliding in from outside does not.
@@ -136,7 +136,7 @@ public class Steering : MonoBehaviour
 												// The starting angle is stored so the first drag
 												// frame turns by the change, not by the absolute
 												// angle.
-												wheelTempAngle = Vector2.Angle (Vector2.up, Input.GetTouch (i).position - wheelCenter);
+												lastPointerAngle = Vector2.Angle (Vector2.up, Input.GetTouch (i).position - wheelCenter);
 												touchId = Input.GetTouch (i).fingerId;
 										}
 								}
@@ -181,15 +181,15 @@ public class Steering : MonoBehaviour
 						Vector2 wheelDir = Input.mousePosition;
 	
 						// get the angle the mouse is pointed at / the rotation the wheel should be at
-						float temp = Vector2.Angle (Vector2.up, wheelDir - wheelCenter);
+						float pointerAngle = Vector2.Angle (Vector2.up, wheelDir - wheelCenter);
 	
 	
 						//  only if the mouse is far enough from the center do we actually change the rotation of the wheel
 						if (Vector2.Distance (wheelDir, wheelCenter) > 20) {
 								if (wheelDir.x > wheelCenter.x) {
-										wheelAngle -= (temp - wheelTempAngle);
+										wheelAngle -= (pointerAngle - lastPointerAngle);
 								} else {
-										wheelAngle += (temp - wheelTempAngle);
+										wheelAngle += (pointerAngle - lastPointerAngle);
 								}
 						}
 	
@@ -200,8 +200,8 @@ public class Steering : MonoBehaviour
 								wheelAngle = -maximumAngle;
 						}
 	
-						// update the temp angle
-						wheelTempAngle = temp;
+						// update the last pointer angle
+						lastPointerAngle = pointerAngle;
 	
 	
 	
@@ -214,7 +214,7 @@ public class Steering : MonoBehaviour
 						if (Input.GetMouseButtonDown (0)) {
 								if (wheelPosition.Contains (new Vector2 (Input.mousePosition.x, Screen.height - Input.mousePosition.y))) {
 										wheelBeingHeld = true;
-										wheelTempAngle = Vector2.Angle (Vector2.up, new Vector2 (Input.mousePosition.x, Input.mousePosition.y) - wheelCenter);
+										lastPointerAngle = Vector2.Angle (Vector2.up, new Vector2 (Input.mousePosition.x, Input.mousePosition.y) - wheelCenter);
 								}
 						}
 
